@@ -380,9 +380,8 @@ public class FaseManager : MonoBehaviour
             isDoneFunction(state);
             if (Social.localUser.authenticated)
             {
-                // On a win, isDoneFunction has already incremented CurrentLevel before this score
-                // is computed.
-                GoogleScript.SetScore(this.CurrentLevel + 1, GoogleScript.Leaderboard_Missao);
+                // On a win, isDoneFunction has already raised CurrentLevel to the level reached.
+                GoogleScript.SetScore(this.CurrentLevel, GoogleScript.Leaderboard_Missao);
             }    
            
             StopCoroutine("isDone");

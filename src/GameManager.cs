@@ -253,6 +253,16 @@ ScrollSuspensao.value = valueSuspensao;
 
 			Teste = Chassis [(int)CurrentChassis].transform.FindChild ("localColor").GetComponent<Renderer> ().material;
       RccAcess.COM = ComPosition[(int)CurrentChassis];
+////////////////////////WheelCollider
+
+
+
+_collider_Frente_R.position = Locais_Frente_R[(int)CurrentChassis].transform.position;
+_collider_Frente_L.position = Locais_Frente_L[(int)CurrentChassis].transform.position;
+_collider_Atras_R.position = Locais_Atras_R[(int)CurrentChassis].transform.position;
+_collider_Atras_L.position = Locais_Atras_L[(int)CurrentChassis].transform.position;
+
+
       // Every child is hidden, then only the one named for CurrentWheel is shown and moved to its
       // collider; right and left sides use different name patterns ("Roda R n" and "Roda _ L n").
       foreach (Transform Calotas in RodasFrente_R.transform)
@@ -264,8 +274,7 @@ ScrollSuspensao.value = valueSuspensao;
         if (Calotas.transform.name == ("Roda R " + CurrentWheel))
         {
           Calotas.gameObject.SetActive(true);
-          // Wheel meshes are placed at the collider positions before the colliders are moved for
-          // the new chassis below, so they take the previous chassis positions.
+          // The colliders were moved to the new chassis above, so the meshes take its positions.
           Calotas.transform.position = _collider_Frente_R.transform.position;
           RccAcess.FrontRightWheelTransform = Calotas;
         }
@@ -309,16 +318,6 @@ ScrollSuspensao.value = valueSuspensao;
           RccAcess.RearLeftWheelTransform = Calotas;
         }
       }
-
-////////////////////////WheelCollider
-
-
-
-_collider_Frente_R.position = Locais_Frente_R[(int)CurrentChassis].transform.position;
-_collider_Frente_L.position = Locais_Frente_L[(int)CurrentChassis].transform.position;
-_collider_Atras_R.position = Locais_Atras_R[(int)CurrentChassis].transform.position;
-_collider_Atras_L.position = Locais_Atras_L[(int)CurrentChassis].transform.position;
-
 
       // Upgrades are saved per chassis index, so each car keeps its own boosts.
       boost_Velocidade = PlayerPrefs.GetInt("Velocidade"+CurrentChassis);
@@ -479,9 +478,8 @@ UpdateSuspensao(1);
 		{
 			Chassis[(int)CurrentChassis].gameObject.SetActive(false);
 			if (Argumento == "Right") {
-				// Right wraps at a fixed 24, while Left wraps using Chassis.Length; they agree
-				// only when there are 25 chassis.
-				if (CurrentChassis == 24)
+				// Right wraps at the last index of Chassis, as Left does.
+				if (CurrentChassis == Chassis.Length - 1)
 				{
 					CurrentChassis = 0;
 				}
@@ -527,8 +525,7 @@ UpdateSuspensao(1);
 		}
 public void BuyCar()
 {
-	// Strictly greater, so a balance equal to the price cannot buy the car.
-	if (_dinheiro > Car[(int)CurrentChassis].preco)
+	if (_dinheiro >= Car[(int)CurrentChassis].preco)
 	{
 
 		verifyCar("GameManager");
@@ -583,7 +580,6 @@ else
 
 		public void Buyitem()
 		{
-      // Unlike BuyCar, an equal balance is enough here.
       if (_dinheiro >= Wheels[(int)CurrentWheel].Cost)
       {
       PlayerPrefs.SetInt("BuyWheel"+CurrentWheel, (int)1);
@@ -837,9 +833,8 @@ _backRotation = true;
 
 		void backRotation ()
 		{
-			Pitstop.transform.rotation = Quaternion.Slerp(Pitstop.rotation, Quaternion.Euler(0,20f,0), Time.deltaTime*2);
-			// The rotation targets 20 degrees but only stops inside 21.5–22.5, so if the pitstop
-			// starts outside that band this runs every frame.
+			Pitstop.transform.rotation = Quaternion.Slerp(Pitstop.rotation, Quaternion.Euler(0,22f,0), Time.deltaTime*2);
+			// Turns back toward 22 degrees, as the K key does, and stops inside 21.5–22.5.
 			if (Pitstop.eulerAngles.y >= 21.5f) {
 				if (Pitstop.eulerAngles.y <= 22.5f) {
 				_backRotation = false;
