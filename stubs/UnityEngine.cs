@@ -120,7 +120,6 @@ namespace UnityEngine {
 		readonly List<Transform> children = new List<Transform>();
 
 		public Transform parent { get; private set; }
-		public int childCount { get { return children.Count; } }
 		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
 
 		public Vector3 position {
@@ -418,10 +417,6 @@ namespace UnityEngine {
 		}
 
 		public static Color black { get { return new Color(0, 0, 0); } }
-
-		public override string ToString () {
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", r, g, b, a);
-		}
 	}
 
 	public struct GradientColorKey {

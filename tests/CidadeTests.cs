@@ -12,7 +12,7 @@ public class CidadeTests : Jogo {
 		Cidade();
 		Run("click FaseManager.StartGame", "click FaseManager.UpdateMoneyHUD");
 		Assert.True(fm.AlvoPrincipal.gameObject.activeSelf);
-		Assert.True(fm.Alvo.Contains(fm.AlvoPrincipal));
+		Assert.Contains(fm.Alvo, t => t == fm.AlvoPrincipal);
 		Assert.False(fm.Missao[0].gameObject.activeSelf);
 		Assert.Equal("1 / 1", fm.ObjetivoHUD.text);
 		var d = fm.AlvoPrincipal.position - fm.Seta.position;
@@ -38,7 +38,7 @@ public class CidadeTests : Jogo {
 		Run("wait 0.2");
 		Assert.True(fm.ConclusaoScreen.activeSelf);
 		Assert.False(alvo.gameObject.activeSelf);
-		Assert.False(fm.Alvo.Contains(alvo));
+		Assert.DoesNotContain(fm.Alvo, t => t == alvo);
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Equal(10100, PlayerPrefs.GetInt("_dinheiro"));
 		Assert.Equal(2, Social.scores[GoogleScript.Leaderboard_Missao]);
