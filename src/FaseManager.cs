@@ -207,8 +207,13 @@ public class FaseManager : MonoBehaviour
         StopCoroutine("isDone");
         onMission = true;
         turnMissao(false);
-        // The upper bound is exclusive, so Alvo must hold at least one target. The index is kept
-        // so isDoneFunction can remove this target afterwards.
+        // Once every target has been used, the used ones come back. The index is kept so the
+        // finished target can be removed afterwards.
+        if (Alvo.Count == 0)
+        {
+            Alvo.AddRange(AlvoUsado);
+            AlvoUsado.Clear();
+        }
         random = Random.Range(0, Alvo.Count);
         for (int a = 0; a < Alvo.Count; a++)
         {
@@ -355,7 +360,9 @@ public class FaseManager : MonoBehaviour
 
     public void LoseGame()
     {
-        // Requires a mission to have been started, so AlvoPrincipal is set.
+        // Requires a mission to have been started, so AlvoPrincipal is set. A pending countdown
+        // must not finish the lost target.
+        StopCoroutine("isDone");
         AlvoPrincipal.gameObject.SetActive(false);
         isDoneFunction("Perdeu");
     }
@@ -392,6 +399,8 @@ public class FaseManager : MonoBehaviour
         {
             print("hewjrwejurn");
             StopCoroutine("isDone");
+            AlvoUsado.Add(Alvo[random]);
+            Alvo.RemoveAt(random);
             MakeObjectivo();
 
         }
@@ -411,8 +420,9 @@ public class FaseManager : MonoBehaviour
     {
         print("nucci2");
 
-        // Removes the target chosen in MakeObjectivo so it is not picked again. Once Alvo is
-        // empty, MakeObjectivo cannot pick another target.
+        // Moves the target chosen in MakeObjectivo to AlvoUsado so it is not picked again until
+        // every target has been used.
+        AlvoUsado.Add(Alvo[random]);
         Alvo.RemoveAt(random);
         if (Timer.activeSelf == true)
         {
@@ -443,6 +453,9 @@ public class FaseManager : MonoBehaviour
             // Restores vidas to 3 within the same call, so Update's vidas <= 0 check stops firing.
             ResetLife();
         }
+        // No target is active now, so the count is refilled for the next mission.
+        AlvoAtivo = false;
+        UpdateHud("Yes");
         Seta.gameObject.SetActive(false);
         turnMissao(true);
 

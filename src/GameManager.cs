@@ -770,7 +770,7 @@ if (UpdateHud)
 
 
 		if (Input.GetKeyDown (KeyCode.X)) {
-			PlayerPrefs.SetFloat ("CurrentFosco", Try.value);
+			PlayerPrefs.SetFloat ("CurrentFosco", Fosco.value);
 		}
 			if (Input.GetKey (KeyCode.Space))
 			{

@@ -83,6 +83,16 @@ public class CidadeTests : Jogo {
 	}
 
 	[Fact]
+	public void Lives_LosingOnTheSpotCancelsItsCountdown () {
+		Cidade();
+		Run("click FaseManager.StartGame");
+		var alvo = fm.AlvoPrincipal.position;
+		Run("drive " + alvo.x + " " + alvo.z, "click FaseManager.isHit", "click FaseManager.isHit", "click FaseManager.isHit", "wait 3.1");
+		Assert.Equal(2, fm.Alvo.Count);
+		Assert.Equal(1, fm.current_objetivo);
+	}
+
+	[Fact]
 	public void Coins_PayOnceAndComeBack () {
 		Cidade();
 		Run("coin 1", "wait 0.1");
@@ -128,12 +138,30 @@ public class CidadeTests : Jogo {
 		PlayerPrefs.SetInt("CurrentLevel", 5);
 		Cidade();
 		Run("click FaseManager.StartGame");
+		var primeiro = fm.AlvoPrincipal;
 		Estacionar();
 		Assert.Equal(1, fm.current_objetivo);
 		Assert.False(fm.ConclusaoScreen.activeSelf);
+		Assert.DoesNotContain(fm.Alvo, t => t == primeiro);
+		Assert.NotSame(primeiro, fm.AlvoPrincipal);
 		Estacionar();
 		Assert.True(fm.ConclusaoScreen.activeSelf);
 		Assert.Equal(6, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Equal(10500, PlayerPrefs.GetInt("_dinheiro"));
+	}
+
+	[Fact]
+	public void Rule_EachMissionStartsWithAFullCountAndUsedTargetsComeBack () {
+		PlayerPrefs.SetInt("CurrentLevel", 5);
+		Cidade();
+		Run("click FaseManager.StartGame");
+		Estacionar();
+		Run("click FaseManager.isHit", "click FaseManager.isHit", "click FaseManager.isHit", "click FaseManager.StartGame");
+		Assert.Equal(2, fm.current_objetivo);
+		Estacionar();
+		Estacionar();
+		Assert.Equal(6, PlayerPrefs.GetInt("CurrentLevel"));
+		Run("click FaseManager.StartGame");
+		Assert.Equal(2, fm.current_objetivo);
 	}
 }

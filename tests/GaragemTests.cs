@@ -206,7 +206,7 @@ public class GaragemTests : Jogo {
 		Garagem();
 		Run("key P");
 		Assert.Equal(109999, GameManager._dinheiro);
-		gm.Try.value = 0.6f;
+		gm.Fosco.value = 0.6f;
 		Run("key X");
 		Assert.Equal(0.6f, PlayerPrefs.GetFloat("CurrentFosco"));
 		Run("key K");
