@@ -368,11 +368,11 @@ public class FaseManager : MonoBehaviour
     }
 
     //  Metodo de parada para troca de manobra    //
-    IEnumerator isDone(int teste)
+    IEnumerator isDone(int segundos)
     {
-        // Waits teste seconds. Update passes 3, and Raycasting stops this run if a wheel leaves
+        // Waits that many seconds. Update passes 3, and Raycasting stops this run if a wheel leaves
         // the spot first.
-        yield return new WaitForSeconds(teste);
+        yield return new WaitForSeconds(segundos);
 
         AlvoPrincipal.gameObject.SetActive(false);
         StopCoroutine("isDone");
@@ -404,7 +404,7 @@ public class FaseManager : MonoBehaviour
             MakeObjectivo();
 
         }
-        if (teste == 0)
+        if (segundos == 0)
         {
             StopCoroutine("isDone");
 
@@ -547,13 +547,13 @@ public class FaseManager : MonoBehaviour
         }
     }
     #region Camera
-    bool camerabool;
+    bool cameraBaixa;
     public void changeCamera()
     {
         // The flag starts false, so the first call switches to height 4 and the next one goes back
         // to 7.
-        camerabool = !camerabool;
-        if (camerabool)
+        cameraBaixa = !cameraBaixa;
+        if (cameraBaixa)
         {
             _cameraConfig.height = 4;
         }

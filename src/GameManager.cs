@@ -94,9 +94,9 @@ public static bool UpdateHud= false;
 		/// Passing "GameManager" forces the owned-car layout regardless of CurrentChassis; any
 		/// other string picks the layout from CarrosComprados, where 0 means not owned.
 		/// </summary>
-		public void verifyCar(string GameManager)
+		public void verifyCar(string origem)
 		{
-      if (GameManager == "GameManager")
+      if (origem == "GameManager")
       {
         for (int a =0; a < HideObject.Length; a++)
         {
@@ -108,7 +108,7 @@ public static bool UpdateHud= false;
         }
 				print("Oxi");
       }
-			else if (GameManager != "GameManager")
+			else if (origem != "GameManager")
 			{
 				// CarrosComprados must be at least as long as Chassis, or this index throws.
 				if (CarrosComprados[(int)CurrentChassis] > 0)
@@ -350,11 +350,11 @@ UpdateSuspensao(1);
 		/// </summary>
 		public void setBoost (string Type) {
 			if(Type == "Velocidade") {
-				string xUnit = boost_Velocidade.ToString ();
+				string digitos = boost_Velocidade.ToString ();
 				// The level is the first digit of the boost, e.g. 300 gives 3, but a speed boost
 				// of 30 also gives 3 and a boost of 0 gives 0.
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands >= UpgradeMax || _dinheiro < CustoTotal) {
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel >= UpgradeMax || _dinheiro < CustoTotal) {
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Velocidade += 10;
@@ -365,9 +365,9 @@ UpdateSuspensao(1);
 					Dinheiro.text = _dinheiro.ToString ();
 				}
 			} else if (Type == "Aceleracao") {
-				string xUnit = boost_Aceleracao.ToString ();
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands >= UpgradeMax || _dinheiro < CustoTotal) {
+				string digitos = boost_Aceleracao.ToString ();
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel >= UpgradeMax || _dinheiro < CustoTotal) {
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Aceleracao += 100;
@@ -378,9 +378,9 @@ UpdateSuspensao(1);
 					Dinheiro.text = _dinheiro.ToString ();
 				}
 			} else if (Type == "Freio") {
-				string xUnit = boost_Freio.ToString ();
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands >= UpgradeMax || _dinheiro < CustoTotal) {
+				string digitos = boost_Freio.ToString ();
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel >= UpgradeMax || _dinheiro < CustoTotal) {
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Freio += 100;
@@ -401,34 +401,34 @@ UpdateSuspensao(1);
 			BoostType = Type;
 
 			if (Type == "Velocidade") {
-				string xUnit = boost_Velocidade.ToString ();
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands < UpgradeMax) {
+				string digitos = boost_Velocidade.ToString ();
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel < UpgradeMax) {
           ConfirmaText.SetActive(true);
-					thousands += 1;
-					CustoTotal = UpgradeCost * thousands;
+					nivel += 1;
+					CustoTotal = UpgradeCost * nivel;
           money_Upgrade.text = CustoTotal.ToString();
 				} else {
   					TerminouText.SetActive(true);
 				}
 			} else if (Type == "Aceleracao") {
-				string xUnit = boost_Aceleracao.ToString ();
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands < UpgradeMax) {
+				string digitos = boost_Aceleracao.ToString ();
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel < UpgradeMax) {
 					ConfirmaText.SetActive(true);
-					thousands += 1;
-					CustoTotal = UpgradeCost * thousands;
+					nivel += 1;
+					CustoTotal = UpgradeCost * nivel;
           money_Upgrade.text = CustoTotal.ToString();
 				} else {
 					TerminouText.SetActive(true);
 				}
 			} else if (Type == "Freio") {
-				string xUnit = boost_Freio.ToString ();
-				int thousands = int.Parse (xUnit [0].ToString ());
-				if (thousands < UpgradeMax) {
+				string digitos = boost_Freio.ToString ();
+				int nivel = int.Parse (digitos [0].ToString ());
+				if (nivel < UpgradeMax) {
 					ConfirmaText.SetActive(true);
-					thousands += 1;
-					CustoTotal = UpgradeCost * thousands;
+					nivel += 1;
+					CustoTotal = UpgradeCost * nivel;
           money_Upgrade.text = CustoTotal.ToString();
 				} else {
 					TerminouText.SetActive(true);
@@ -445,24 +445,24 @@ UpdateSuspensao(1);
 		/// index; Buyitem relies on this.
 		/// </summary>
 		void MakeStore(){
-			int TotalItem = 0;
+			int indice = 0;
 			foreach(itemClass item in Wheels)
 			{
 
-				GameObject penis = Instantiate(_Button) as GameObject;
-				BotaoScript bs = penis.GetComponent<BotaoScript>();
+				GameObject botao = Instantiate(_Button) as GameObject;
+				BotaoScript bs = botao.GetComponent<BotaoScript>();
 				bs._Sprite.sprite = item._sprite;
 				bs._Button.onClick = item._event;
         bs._Button2.onClick = item._event2;
 
-				penis.transform.SetParent(Parentes[0]);
-        	penis.transform.localScale = new Vector3(1,1,1);
+				botao.transform.SetParent(Parentes[0]);
+        	botao.transform.localScale = new Vector3(1,1,1);
           // Child 0 is the locked overlay, hidden for owned wheels.
-          if (RodasCompradas[TotalItem] == 1)
+          if (RodasCompradas[indice] == 1)
           {
-            penis.transform.GetChild(0).gameObject.SetActive(false);
+            botao.transform.GetChild(0).gameObject.SetActive(false);
           }
-					TotalItem++;
+					indice++;
 			}
 		}
 		//Button
