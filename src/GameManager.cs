@@ -111,7 +111,7 @@ public static bool UpdateHud= false;
 			else if (origem != "GameManager")
 			{
 				// CarrosComprados must be at least as long as Chassis, or this index throws.
-				if (CarrosComprados[(int)CurrentChassis] > 0)
+				if (CarrosComprados[CurrentChassis] > 0)
 				{
 					for (int c =0; c < HideObject.Length; c++)
 					{
@@ -122,7 +122,7 @@ public static bool UpdateHud= false;
 						ShowObject[d].gameObject.SetActive(false);
 					}
 				}
-				else if (CarrosComprados[(int)CurrentChassis] == 0)
+				else if (CarrosComprados[CurrentChassis] == 0)
 				{
 					for (int e =0; e < HideObject.Length; e++)
 					{
@@ -141,8 +141,8 @@ public static bool UpdateHud= false;
 
 			// Price labels are refreshed on every call, including the forced owned layout after a
 			// purchase.
-			PriceCar.text = Car[(int)CurrentChassis].preco.ToString();
-			PriceCarConfirmation.text = Car[(int)CurrentChassis].preco.ToString();
+			PriceCar.text = Car[CurrentChassis].preco.ToString();
+			PriceCarConfirmation.text = Car[CurrentChassis].preco.ToString();
 
     }
 
@@ -173,8 +173,8 @@ valueSuspensao = 0.25f;
 
 		CurrentFosco  = PlayerPrefs.GetFloat ("CurrentFosco");
 				CurrentColor  = PlayerPrefs.GetFloat ("CurrentColor");
-				CurrentChassis  = (int)PlayerPrefs.GetInt ("CurrentChassis");
-				CurrentWheel  = (int)PlayerPrefs.GetInt ("CurrentWheel");
+				CurrentChassis  = PlayerPrefs.GetInt ("CurrentChassis");
+				CurrentWheel  = PlayerPrefs.GetInt ("CurrentWheel");
 
 // The first-run bonus is added after loading the saved balance and saved at once, so it is paid
 // only while "isFirstGame" reads 0, e.g. again after the U key clears all prefs.
@@ -211,13 +211,13 @@ if (PlayerPrefs.GetInt("isFirstGame") == 0){
         {
                         AdmobVNTIS._hideBanner();
         }
-			AdmobVNTIS_Interstitial ads = AdmobVNTIS_Interstitial._get();
+			AdmobVNTIS_Interstitial._get();
 		// Zone 0 uses HandleShowResult, which pays nothing.
 		setAd(0);
 
 			if (Application.loadedLevelName == "Try")
 			{
-			_camera.LookAt(lookTo[(int)0].position);
+			_camera.LookAt(lookTo[0].position);
 			}
 			// Assigning slider values may fire their change handlers, so this runs after Awake has
 			// loaded the saved state.
@@ -251,16 +251,16 @@ ScrollSuspensao.value = valueSuspensao;
 			//chassis
 
 
-			Teste = Chassis [(int)CurrentChassis].transform.FindChild ("localColor").GetComponent<Renderer> ().material;
-      RccAcess.COM = ComPosition[(int)CurrentChassis];
+			Teste = Chassis [CurrentChassis].transform.FindChild ("localColor").GetComponent<Renderer> ().material;
+      RccAcess.COM = ComPosition[CurrentChassis];
 ////////////////////////WheelCollider
 
 
 
-_collider_Frente_R.position = Locais_Frente_R[(int)CurrentChassis].transform.position;
-_collider_Frente_L.position = Locais_Frente_L[(int)CurrentChassis].transform.position;
-_collider_Atras_R.position = Locais_Atras_R[(int)CurrentChassis].transform.position;
-_collider_Atras_L.position = Locais_Atras_L[(int)CurrentChassis].transform.position;
+_collider_Frente_R.position = Locais_Frente_R[CurrentChassis].transform.position;
+_collider_Frente_L.position = Locais_Frente_L[CurrentChassis].transform.position;
+_collider_Atras_R.position = Locais_Atras_R[CurrentChassis].transform.position;
+_collider_Atras_L.position = Locais_Atras_L[CurrentChassis].transform.position;
 
 
       // Every child is hidden, then only the one named for CurrentWheel is shown and moved to its
@@ -325,22 +325,22 @@ _collider_Atras_L.position = Locais_Atras_L[(int)CurrentChassis].transform.posit
       boost_Freio = PlayerPrefs.GetInt("Freio"+CurrentChassis);
 			if (Application.loadedLevelName == "Try")
 			{
-				_Velocidade.value = Car[(int)CurrentChassis]._velocidade+boost_Velocidade;
-				_Aceleracao.value = Car[(int)CurrentChassis]._aceleracao+boost_Aceleracao;
-				_Freio.value = Car[(int)CurrentChassis]._freio+boost_Freio;
+				_Velocidade.value = Car[CurrentChassis]._velocidade+boost_Velocidade;
+				_Aceleracao.value = Car[CurrentChassis]._aceleracao+boost_Aceleracao;
+				_Freio.value = Car[CurrentChassis]._freio+boost_Freio;
 			}
-      RccAcess.maxspeed = Car[(int)CurrentChassis]._velocidade+boost_Velocidade;
+      RccAcess.maxspeed = Car[CurrentChassis]._velocidade+boost_Velocidade;
 
 if (Application.loadedLevelName == "Cidade")
 {
   // The city gets 1800 extra brake on top of the car's base brake plus its upgrades.
-  RccAcess.brake = Car[(int)CurrentChassis]._freio+boost_Freio+1800;
+  RccAcess.brake = Car[CurrentChassis]._freio+boost_Freio+1800;
 }
 else {
-  RccAcess.brake = Car[(int)CurrentChassis]._freio+boost_Freio;
+  RccAcess.brake = Car[CurrentChassis]._freio+boost_Freio;
 
 }
-      RccAcess.engineTorque = Car[(int)CurrentChassis]._aceleracao+boost_Aceleracao;
+      RccAcess.engineTorque = Car[CurrentChassis]._aceleracao+boost_Aceleracao;
 UpdateSuspensao(1);
 		}
 
@@ -358,10 +358,10 @@ UpdateSuspensao(1);
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Velocidade += 10;
-					PlayerPrefs.SetInt ("Velocidade" + CurrentChassis, (int)boost_Velocidade);
-					_Velocidade.value = Car[(int)CurrentChassis]._velocidade+boost_Velocidade;
+					PlayerPrefs.SetInt ("Velocidade" + CurrentChassis, boost_Velocidade);
+					_Velocidade.value = Car[CurrentChassis]._velocidade+boost_Velocidade;
 					_dinheiro = _dinheiro-CustoTotal;
-					PlayerPrefs.SetInt ("_dinheiro", (int)_dinheiro);
+					PlayerPrefs.SetInt ("_dinheiro", _dinheiro);
 					Dinheiro.text = _dinheiro.ToString ();
 				}
 			} else if (Type == "Aceleracao") {
@@ -371,10 +371,10 @@ UpdateSuspensao(1);
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Aceleracao += 100;
-					PlayerPrefs.SetInt ("Aceleracao" + CurrentChassis, (int)boost_Aceleracao);
-					_Aceleracao.value = Car[(int)CurrentChassis]._aceleracao+boost_Aceleracao;
+					PlayerPrefs.SetInt ("Aceleracao" + CurrentChassis, boost_Aceleracao);
+					_Aceleracao.value = Car[CurrentChassis]._aceleracao+boost_Aceleracao;
 					_dinheiro = _dinheiro-CustoTotal;
-					PlayerPrefs.SetInt ("_dinheiro", (int)_dinheiro);
+					PlayerPrefs.SetInt ("_dinheiro", _dinheiro);
 					Dinheiro.text = _dinheiro.ToString ();
 				}
 			} else if (Type == "Freio") {
@@ -384,10 +384,10 @@ UpdateSuspensao(1);
 					SemDinheiroText.SetActive(true);
 				} else {
 					boost_Freio += 100;
-					PlayerPrefs.SetInt ("Freio" + CurrentChassis, (int)boost_Freio);
-					_Freio.value = Car[(int)CurrentChassis]._freio+boost_Freio;
+					PlayerPrefs.SetInt ("Freio" + CurrentChassis, boost_Freio);
+					_Freio.value = Car[CurrentChassis]._freio+boost_Freio;
 					_dinheiro = _dinheiro-CustoTotal;
-					PlayerPrefs.SetInt ("_dinheiro", (int)_dinheiro);
+					PlayerPrefs.SetInt ("_dinheiro", _dinheiro);
 					Dinheiro.text = _dinheiro.ToString ();
 				}
 			}
@@ -449,7 +449,7 @@ UpdateSuspensao(1);
 			foreach(itemClass item in Wheels)
 			{
 
-				GameObject botao = Instantiate(_Button) as GameObject;
+				GameObject botao = Instantiate(_Button);
 				BotaoScript bs = botao.GetComponent<BotaoScript>();
 				bs._Sprite.sprite = item._sprite;
 				bs._Button.onClick = item._event;
@@ -476,7 +476,7 @@ UpdateSuspensao(1);
 
 		void ChangeItem(string Oque, string Argumento)
 		{
-			Chassis[(int)CurrentChassis].gameObject.SetActive(false);
+			Chassis[CurrentChassis].gameObject.SetActive(false);
 			if (Argumento == "Right") {
 				// Right wraps at the last index of Chassis, as Left does.
 				if (CurrentChassis == Chassis.Length - 1)
@@ -499,10 +499,10 @@ UpdateSuspensao(1);
 			}
 			if (Oque == "Chassis")
 			{
-				Chassis[(int)CurrentChassis].gameObject.SetActive(true);
-				Chassis[(int)CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_Color",  PrimaryColor.Evaluate(CurrentColor));
-				Chassis[(int)CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_SpecColor",  SecondaryColor.Evaluate(CurrentColor));
-				Chassis[(int)CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_ReflectColor",  SecondaryColor.Evaluate(CurrentColor));
+				Chassis[CurrentChassis].gameObject.SetActive(true);
+				Chassis[CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_Color",  PrimaryColor.Evaluate(CurrentColor));
+				Chassis[CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_SpecColor",  SecondaryColor.Evaluate(CurrentColor));
+				Chassis[CurrentChassis].transform.FindChild("localColor").GetComponent<Renderer>().material.SetColor("_ReflectColor",  SecondaryColor.Evaluate(CurrentColor));
 			}
 		}
 		void UpdateMyColor()
@@ -525,16 +525,16 @@ UpdateSuspensao(1);
 		}
 public void BuyCar()
 {
-	if (_dinheiro >= Car[(int)CurrentChassis].preco)
+	if (_dinheiro >= Car[CurrentChassis].preco)
 	{
 
 		verifyCar("GameManager");
-		_dinheiro = _dinheiro - Car[(int)CurrentChassis].preco;
+		_dinheiro = _dinheiro - Car[CurrentChassis].preco;
 		PlayerPrefs.SetInt("CarrosComprados"+CurrentChassis, 1);
 		PlayerPrefs.SetInt("_dinheiro", _dinheiro);
     // The saved flag is always 1, but this in-memory count increments; verifyCar only checks it
     // against 0.
-    CarrosComprados[(int)CurrentChassis] += 1;
+    CarrosComprados[CurrentChassis] += 1;
     Dinheiro.text = _dinheiro.ToString();
 	}
 else
@@ -580,13 +580,13 @@ else
 
 		public void Buyitem()
 		{
-      if (_dinheiro >= Wheels[(int)CurrentWheel].Cost)
+      if (_dinheiro >= Wheels[CurrentWheel].Cost)
       {
-      PlayerPrefs.SetInt("BuyWheel"+CurrentWheel, (int)1);
-			_dinheiro = (_dinheiro)-Wheels[(int)CurrentWheel].Cost;
+      PlayerPrefs.SetInt("BuyWheel"+CurrentWheel, 1);
+			_dinheiro = _dinheiro-Wheels[CurrentWheel].Cost;
       Parentes[0].GetChild(CurrentWheel).transform.GetChild(0).gameObject.SetActive(false);
 			Dinheiro.text = _dinheiro.ToString();
-			PlayerPrefs.SetInt("_dinheiro", (int)_dinheiro);
+			PlayerPrefs.SetInt("_dinheiro", _dinheiro);
       if (MoneyBG)
       {
         MoneyBG.SetActive(false);
@@ -604,8 +604,8 @@ AdmobVNTIS_Interstitial._showInterstitialImmediately();
 		}
 		public void SavePlayerPrefs ()
 		{
-		PlayerPrefs.SetInt ("CurrentChassis", (int)CurrentChassis);
-		PlayerPrefs.SetInt ("CurrentWheel", (int)CurrentWheel);
+		PlayerPrefs.SetInt ("CurrentChassis", CurrentChassis);
+		PlayerPrefs.SetInt ("CurrentWheel", CurrentWheel);
     PlayerPrefs.SetFloat ("CurrentColor", Try.value);
 		}
 
@@ -698,7 +698,7 @@ AdmobVNTIS_Interstitial._showInterstitialImmediately();
 		switch (result) {
 		case ShowResult.Finished:
 			_dinheiro +=500;
-			PlayerPrefs.SetInt("_dinheiro", (int)_dinheiro);
+			PlayerPrefs.SetInt("_dinheiro", _dinheiro);
 			UpdateHud = true;
 			break;
 		case ShowResult.Skipped:
@@ -782,21 +782,21 @@ if (UpdateHud)
 		}
 				if (goForward == true)
 				{
-					_camera.LookAt(lookTo[(int)0].position);
-						lookTo[(int)0].position = Vector3.MoveTowards(lookTo[(int)0].position, posX2, 2 * Time.deltaTime);
+					_camera.LookAt(lookTo[0].position);
+						lookTo[0].position = Vector3.MoveTowards(lookTo[0].position, posX2, 2 * Time.deltaTime);
 						// The target is treated as reached within 0.1 units, because MoveTowards
 						// at 2 units per second can stop close to the target but not exactly on
 						// it.
-						if((lookTo[(int)0].position - posX2).magnitude < 0.1f)
+						if((lookTo[0].position - posX2).magnitude < 0.1f)
 						{
 							ActiveAll("true");
 								goForward = false;
 						}
 				} else if (goBack == true) {
 					ActiveAll("false");
-						_camera.LookAt(lookTo[(int)0].position);
-						lookTo[(int)0].position = Vector3.MoveTowards(lookTo[(int)0].position, posX1, 2 * Time.deltaTime);
-						if((lookTo[(int)0].position - posX1).magnitude < 0.1f)
+						_camera.LookAt(lookTo[0].position);
+						lookTo[0].position = Vector3.MoveTowards(lookTo[0].position, posX1, 2 * Time.deltaTime);
+						if((lookTo[0].position - posX1).magnitude < 0.1f)
 						{
 								goBack = false;
 						}
