@@ -45,7 +45,7 @@ public class FaseManager : MonoBehaviour
     public List<Transform> Missao = new List<Transform>();
     public List<Transform> Alvo = new List<Transform>();
     public List<Transform> AlvoUsado = new List<Transform>();
-    private Vector3 dir = new Vector3(0, -1, 0);
+    private Vector3 dir = Vector3.down;
     private int random;
     //  fim Missăo    //
 

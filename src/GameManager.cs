@@ -456,7 +456,7 @@ UpdateSuspensao(1);
         bs._Button2.onClick = item._event2;
 
 				botao.transform.SetParent(Parentes[0]);
-        	botao.transform.localScale = new Vector3(1,1,1);
+        	botao.transform.localScale = Vector3.one;
           // Child 0 is the locked overlay, hidden for owned wheels.
           if (RodasCompradas[indice] == 1)
           {

@@ -328,6 +328,8 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
+		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
+		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
 
