@@ -17,7 +17,7 @@ public class FaseManager : MonoBehaviour
     public static int CounterForAds= 3;
     //  fim Levels  //
 
-    //  controle da detecçăo de pneus no estacionamento    //
+    //  controle da detecção de pneus no estacionamento    //
     public WheelCollider wheel_FL;
     public WheelCollider wheel_FR;
     public WheelCollider wheel_RL;
@@ -32,7 +32,7 @@ public class FaseManager : MonoBehaviour
     public bool Mission_Bool_RR;
     public float Dist;
     private RaycastHit hit;
-    //  fim controle da detecçăo de pneus no estacionamento  //
+    //  fim controle da detecção de pneus no estacionamento  //
 
     //  Missoes    //
     public GameObject MissaoIcon;
@@ -41,13 +41,13 @@ public class FaseManager : MonoBehaviour
     public GameObject PerdeuScreen;
     //  fim Missoes    //
 
-    //  Missăo    //
+    //  Missão    //
     public List<Transform> Missao = new List<Transform>();
     public List<Transform> Alvo = new List<Transform>();
     public List<Transform> AlvoUsado = new List<Transform>();
     private Vector3 dir = Vector3.down;
     private int random;
-    //  fim Missăo    //
+    //  fim Missão    //
 
     //  Colisao  //
     public GameObject Colisor;
@@ -55,10 +55,10 @@ public class FaseManager : MonoBehaviour
     public int vidas;
     //  fim  Colisao  //
 
-    //  na missăo ou nao //
+    //  na missão ou nao //
     public static bool onMission;//
     private string state;
-    //  na missăo ou nao  //
+    //  na missão ou nao  //
 
     //  money n stuff   //
     public GameObject[] HUD;
@@ -157,7 +157,7 @@ public class FaseManager : MonoBehaviour
         {
             current_objetivo = _objetivo;
         }
-        //Usando pra atualizar informaçăo da tela de Objetivo...
+        //Usando pra atualizar informação da tela de Objetivo...
         Objetivo_Missao.text = CurrentLevel.ToString();
         Objetivo_Estacionar.text = _objetivo.ToString();
         // Reward grows linearly with level, e.g. level 7 pays 700.
