@@ -393,7 +393,6 @@ public class FaseManager : MonoBehaviour
            
             StopCoroutine("isDone");
             
-            AlvoAtivo = false;
         }
         else
         {
